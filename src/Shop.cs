@@ -66,8 +66,8 @@ public class Shop : MonoBehaviour
         {
             // ChangeMoney receives the positive price. Whether gold goes down depends on how
             // LevelManager handles it.
-            lm.ChangeMoney(shieldCost);
             lm.AddShield(1);
+            lm.ChangeMoney(shieldCost);
             SetWarning(true, warningShieldText, warningShield);
         }else
         {
@@ -79,8 +79,8 @@ public class Shop : MonoBehaviour
     {
         if (lm.Gold >= nukeCost)
         {
-            lm.ChangeMoney(nukeCost);
             lm.AddNuke(1);
+            lm.ChangeMoney(nukeCost);
             SetWarning(true, warningNukeText, warningNuke);
         }
         else
@@ -93,8 +93,8 @@ public class Shop : MonoBehaviour
     {
         if (lm.Gold >= checkCost)
         {
-            lm.ChangeMoney(checkCost);
             lm.AddCheck(1);
+            lm.ChangeMoney(checkCost);
             SetWarning(true, warningCheckText, warningCheck);
         }
         else

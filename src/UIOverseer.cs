@@ -274,6 +274,7 @@ public class UIOverseer : MonoBehaviour
         if (lm.Highscore < lm.Level)
         {
             lm.Highscore = lm.Level;
+            lm.UpdateStats();
             return true;
         }
         else
