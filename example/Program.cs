@@ -23,7 +23,11 @@ public static class Program
             for (string line = Console.ReadLine(); line != null; line = Console.ReadLine())
             {
                 Console.WriteLine("> " + line);
-                Console.WriteLine(demo.Command(line));
+                string said = demo.Command(line);
+                if (said.Length > 0)
+                {
+                    Console.WriteLine(said);
+                }
                 Console.Write(demo.Screen());
             }
             return;

@@ -191,13 +191,11 @@ namespace UnityEngine
         public string tag
         {
             get { return gameObject.tag; }
-            set { gameObject.tag = value; }
         }
 
         public override string name
         {
             get { return gameObject.name; }
-            set { gameObject.name = value; }
         }
 
         public T GetComponent<T>()
@@ -230,11 +228,10 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A component that can be enabled.
+    /// A component with a behaviour of its own.
     /// </summary>
     public class Behaviour : Component
     {
-        public bool enabled = true;
     }
 
     /// <summary>
@@ -291,16 +288,9 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// What a coroutine yields to wait.
-    /// </summary>
-    public class YieldInstruction
-    {
-    }
-
-    /// <summary>
     /// Waits the given seconds of game time.
     /// </summary>
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 
@@ -313,7 +303,7 @@ namespace UnityEngine
     /// <summary>
     /// Waits until its test is true, checked once a frame.
     /// </summary>
-    public sealed class WaitUntil : YieldInstruction
+    public sealed class WaitUntil
     {
         internal readonly Func<bool> predicate;
 
@@ -326,7 +316,7 @@ namespace UnityEngine
     /// <summary>
     /// A running routine of one behaviour.
     /// </summary>
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator routine;
