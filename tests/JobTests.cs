@@ -98,10 +98,7 @@ public class JobTests : SceneTests
         Launch();
         Do("sound", "start");
         EnemyBehviour front = Cubes().Single(c => c.transform.position.x == 0);
-        while (scene.levelManager.IntBeam != ColourOf(front))
-        {
-            Do("next");
-        }
+        BeamOnColourOf(front);
 
         string screen = Do("wait 3.5");
 

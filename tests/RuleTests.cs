@@ -24,10 +24,7 @@ public class RuleTests : SceneTests
         }
         released.GettingHit(50);
         Assert.Equal(125, released.Health);
-        while (scene.levelManager.IntBeam != ColourOf(released))
-        {
-            Do("next");
-        }
+        BeamOnColourOf(released);
         released.GettingHit(50);
         Assert.Equal(75, released.Health);
     }
@@ -39,10 +36,7 @@ public class RuleTests : SceneTests
         Do("start");
         scene.spawner.obstacleParents[0].GetComponent<RotateMe>().easy.SetActive(true);
         EnemyBehviour front = Cubes().Single(c => c.transform.position.x == 0);
-        while (scene.levelManager.IntBeam != ColourOf(front))
-        {
-            Do("next");
-        }
+        BeamOnColourOf(front);
 
         string screen = Do("wait 4");
 

@@ -56,6 +56,17 @@ public abstract class SceneTests : IDisposable
         return Enumerable.Range(0, 4).Single(i => LevelManager.lm.GetColors()[i].Equals(colour));
     }
 
+    /// <summary>
+    /// Presses next until the beam has the cube's colour.
+    /// </summary>
+    protected void BeamOnColourOf(EnemyBehviour cube)
+    {
+        while (scene.levelManager.IntBeam != ColourOf(cube))
+        {
+            Do("next");
+        }
+    }
+
     protected double Heading()
     {
         Vector3 facing = scene.player.transform.TransformDirection(Vector3.forward);
