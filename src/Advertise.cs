@@ -60,14 +60,14 @@ public class Advertise : MonoBehaviour {
     }
 
     void Start () {
+        uiOver = UIOverseer.userInter;
+        lm = LevelManager.lm;
+
         CheckOnTime();
 
         LevelManager.homeEvent += CheckOnTime;
         LevelManager.gameOverEvent += CheckOnTime;
         LevelManager.startGameEvent += StopLooking;
-
-        uiOver = UIOverseer.userInter;
-        lm = LevelManager.lm;
 
         // Keeps retrying the normal "video" ad every second while it is available; stopped when a
         // game starts.
@@ -182,7 +182,7 @@ public class Advertise : MonoBehaviour {
 
         if (Advertisement.IsReady(typeAd))
         {
-            if (typeAd.Equals("rewardedVideo"))
+            if (string.Equals(typeAd, "rewardedVideo"))
             {
                 options.resultCallback = AdvertiseRewardCallBackHandler;
 
@@ -191,7 +191,7 @@ public class Advertise : MonoBehaviour {
                     Advertisement.Show(typeAd, options);
                 }
             }
-            else if (typeAd.Equals("video"))
+            else if (string.Equals(typeAd, "video"))
             {
                 options.resultCallback = NormalRewardCallBackHandler;
 
@@ -201,7 +201,7 @@ public class Advertise : MonoBehaviour {
                     Advertisement.Show(typeAd, options);
                 }
             }
-            else if (typeAd.Equals("revive"))
+            else if (string.Equals(typeAd, "revive"))
             {
                 options.resultCallback = ReviveRewardCallBackHandler;
 
@@ -213,9 +213,18 @@ public class Advertise : MonoBehaviour {
         }
         else if (Advertisement.IsReady("image"))
         {
-            Advertisement.Show("image", options);
+            if (!string.Equals(typeAd, "video"))
+            {
+                Advertisement.Show("image", options);
+            }
+            // In place of a normal ad, the image ad keeps the normal ad's level gate and cooldown.
+            else if (normalAd && lm.HighestCheck >= 5)
+            {
+                options.resultCallback = NormalRewardCallBackHandler;
+                Advertisement.Show("image", options);
+            }
         }
-        else if (typeAd.Equals("rewardedVideo"))
+        else if (string.Equals(typeAd, "rewardedVideo"))
         {
             uiOver.ShowAndAdjustPanel("Sorry, there is no ad available. Try again later");
         }

@@ -45,6 +45,13 @@ public class Floor : MonoBehaviour {
         ChangeMyColor(LevelManager.lm.IntBeam);
     }
 
+    void OnDestroy()
+    {
+        LevelManager.startGameEvent -= AwakenFloor;
+        LevelManager.gameOverEvent -= SleepFloor;
+        InputBehaviour.ChangeColorEvent -= ChangeMyColor;
+    }
+
     private void ChangeMyColor(int currentCol)
     {
         // Expects currentCol in 0..3; InputBehaviour wraps the beam into that range before raising

@@ -73,10 +73,20 @@ public class InputBehaviour : MonoBehaviour {
         LevelManager.startGameEvent += StartGame;
     }
 
+    void OnDestroy()
+    {
+        LevelManager.gameOverEvent -= GameOver;
+        LevelManager.startGameEvent -= StartGame;
+    }
+
     void GameOver()
     {
         gameOver = true;
         play = false;
+        // A key released during game over is not seen, so the turn ends here.
+        left = false;
+        right = false;
+        ResetSpeed();
     }
 
     void StartGame()

@@ -47,6 +47,8 @@ public class ObstacleUpDown : MonoBehaviour
 
         myPosStart = posStart;
         myPosEnd = posEnd;
+        // A reused obstacle may have stopped on its way back; its first leg still runs to the end.
+        upDown = true;
 
         StartCoroutine(UpDown(myPosStart, myPosEnd));
     }

@@ -237,13 +237,16 @@ public class PlayerMechanics : MonoBehaviour
     }
 
     /// <summary>
-    /// Using the shield again while it is active starts a second countdown, so the timer drops
-    /// twice as fast and is reset by whichever countdown ends first.
+    /// Using the shield again while it is active restarts its one countdown.
     /// </summary>
     void Shield()
     {
-        shieldActive = true;
-        StartCoroutine(EndShield());
+        shieldCount = originalShieldCount;
+        if (!shieldActive)
+        {
+            shieldActive = true;
+            StartCoroutine(EndShield());
+        }
     }
 
 

@@ -53,9 +53,9 @@ public class RotateMe : MonoBehaviour
         else
         {
             turn = false;
-            // A new iterator instance passed to StopCoroutine does not match the running one. The
-            // loop ends because turn is false.
-            StopCoroutine(RotateObstacles());
+            // Stops the running spin at once, so a spin started again in the same frame does not
+            // keep it going.
+            StopAllCoroutines();
         }
        
     }
@@ -73,7 +73,7 @@ public class RotateMe : MonoBehaviour
         else
         {
             turn = false;
-            StopCoroutine(RotateObstacles());
+            StopAllCoroutines();
         }
 
     }

@@ -87,9 +87,21 @@ public class SaveLoad : MonoBehaviour
             f.Binder = new SaveControllerBinder();
             FileStream file = File.Open(Application.persistentDataPath + "/switchGame.dat", FileMode.Open);
 
-            // A corrupt or foreign file throws here, before any field has been assigned.
-            SaveController s = (SaveController)f.Deserialize(file);
-            file.Close();
+            // A corrupt or foreign file throws here, before any field has been assigned, and then
+            // the field defaults stay in place.
+            SaveController s;
+            try
+            {
+                s = (SaveController)f.Deserialize(file);
+            }
+            catch (Exception e) when (e is SerializationException || e is InvalidCastException)
+            {
+                return;
+            }
+            finally
+            {
+                file.Close();
+            }
 
             //LOAD ALGORITHM;
             shield = s.GetShield();

@@ -28,7 +28,6 @@ public class Shop : MonoBehaviour
     private int shieldCost = 1500;
     private int nukeCost = 2200;
 
-    private float timerWarning = 4;
     private float originalWarningTimer = 4;
 
     void Start()
@@ -120,12 +119,12 @@ public class Shop : MonoBehaviour
     }
 
     /// <summary>
-    /// timerWarning is shared across all messages, so overlapping purchases count down the same
-    /// timer faster, and the first one to finish resets it.
+    /// Each message counts its own time down instead of sharing one timer with the others.
     /// </summary>
     IEnumerator ToDeactivate(GameObject dummyText)
     {
         dummyText.SetActive(true);
+        float timerWarning = originalWarningTimer;
 
         while (timerWarning >0)
         {
@@ -133,7 +132,6 @@ public class Shop : MonoBehaviour
             yield return null;
         }
         dummyText.SetActive(false);
-        timerWarning = originalWarningTimer;
         yield return null;
     }
 }

@@ -76,6 +76,7 @@ public class UIOverseer : MonoBehaviour
     public GameObject tutCanvas;
 
     Coroutine myNextWaveCor;
+    Coroutine panelCor;
 
     private void Awake()
     {
@@ -120,6 +121,7 @@ public class UIOverseer : MonoBehaviour
         if(myNextWaveCor != null)
         {
             StopCoroutine(myNextWaveCor);
+            counterNext = originalCounter;
         }
         SetGeneratedText(false);
         SetEndScreen();
@@ -385,14 +387,18 @@ public class UIOverseer : MonoBehaviour
     public void ShowAndAdjustPanel(string newText)
     {
         confirText.text = newText;
-        StartCoroutine(ActDeSomething(confimationPanel));
+        // A new message restarts the panel's time instead of sharing it with the last one.
+        if (panelCor != null)
+        {
+            StopCoroutine(panelCor);
+        }
+        deactivateTimer = deactivateOrginalTimer;
+        panelCor = StartCoroutine(ActDeSomething(confimationPanel));
     }
 
     private IEnumerator ActDeSomething(GameObject myPanel)
     {
         myPanel.SetActive(true);
-        // deactivateTimer is shared by every running copy of this coroutine, so overlapping calls
-        // count the same timer down together and the panel closes early.
         while (deactivateTimer > 0)
         {
             deactivateTimer -= Time.deltaTime;

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
@@ -271,6 +270,8 @@ public class JobTests : SceneTests
         Assert.Contains("[confirmation] message \"Gold received, thank you for watching.\"", screen);
         Assert.Contains("reward timer \"Available in 5 minute(s)\"", screen);
         Assert.DoesNotContain("ad shown", again);
+        scene.advertise.ShowAnAd("");
+        Assert.DoesNotContain("ad shown", scene.Screen());
         Assert.Contains("gold \"Gold: 1650\"", Do("close ads"));
     }
 
@@ -300,11 +301,18 @@ public class JobTests : SceneTests
 
         Assert.True(File.Exists(file));
         Assert.Equal(1650, scene.levelManager.Gold);
-        using (FileStream foreign = File.Create(file))
+        foreach (object other in new object[] { new System.Collections.Generic.List<int> { 1 }, DateTime.Now })
         {
-            new BinaryFormatter().Serialize(foreign, new System.Collections.Generic.List<int> { 1 });
+            using (FileStream foreign = File.Create(file))
+            {
+                new BinaryFormatter().Serialize(foreign, other);
+            }
+            Launch();
+            Assert.Same(scene.saveLoad, SaveLoad.sl);
+            Assert.Equal(new[] { 3, 0 }, new[] { scene.levelManager.IntShield, scene.levelManager.Gold });
+            Restart();
+            Assert.Equal(3, scene.levelManager.IntShield);
         }
-        Assert.Throws<SerializationException>(() => new GameScene(dataPath, 1));
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>
@@ -146,7 +147,7 @@ public class RuleTests : SceneTests
     public void GameOverStopsReleasesAndReturnsMovingObstacles()
     {
         Launch(save => save.HighestCheck = 30);
-        Assert.Contains("moving obstacles: ", Do("pick 30", "start", "wait 2"));
+        Assert.Contains("moving obstacles: ", Do("pick 30", "start", "shield", "wait 10.5"));
 
         scene.levelManager.GameOver();
         string screen = Do("wait 5");
@@ -154,5 +155,33 @@ public class RuleTests : SceneTests
         Assert.Empty(Cubes());
         Assert.DoesNotContain("moving obstacles", screen);
         Assert.DoesNotContain("obstacles: ", screen);
+
+        Do("pick 30", "restart");
+        Vector3[] start = Moving();
+        Do("wait 8.9");
+        Vector3[] end = Moving();
+        Do("wait 1.6");
+        Vector3[] back = Moving();
+        Assert.All(Enumerable.Range(0, 8), i => Assert.True(Vector3.Distance(back[i], start[i]) > Vector3.Distance(end[i], start[i]) / 2));
+    }
+
+    private static Vector3[] Moving()
+    {
+        return GameObject.FindObjectsOfType<ObstacleUpDown>().Select(o => o.transform.position).ToArray();
+    }
+
+    [Fact]
+    public void AnImageAdStandsInForTheNormalAdWithItsGateAndCooldown()
+    {
+        Launch();
+        Advertisement.notLoaded.Add("video");
+        Assert.DoesNotContain("ad shown", Do("wait 3"));
+
+        Launch(save => save.HighestCheck = 5);
+        Advertisement.notLoaded.Add("video");
+        string screen = Do("wait 3.5");
+
+        Assert.Single(screen.Split('\n'), line => line.StartsWith("ad shown: image Finished"));
+        Assert.Contains("ad timer \"Ad in 20 minute(s)\"", screen);
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the ad service (not the real one): no ad is fetched or shown. As with the real
 // service, placements are still loading right after Initialize and are ready from the first
-// frame after it on. Show tells the result callback how the viewer ended the ad: Finished,
-// unless the host said the viewer skips the next one (Skipped).
+// frame after it on, unless the host said one has not loaded. Show tells the result callback how
+// the viewer ended the ad: Finished, unless the host said the viewer skips the next one (Skipped).
 using System;
 using System.Collections.Generic;
 
@@ -29,6 +29,11 @@ namespace UnityEngine.Advertisements
         public static bool viewerSkipsNext;
 
         /// <summary>
+        /// Set by the host: placements that have not loaded.
+        /// </summary>
+        public static readonly HashSet<string> notLoaded = new HashSet<string>();
+
+        /// <summary>
         /// The placements shown, with how each ended, for the host to print.
         /// </summary>
         public static readonly List<string> shown = new List<string>();
@@ -40,7 +45,7 @@ namespace UnityEngine.Advertisements
 
         public static bool IsReady(string placementId)
         {
-            return initializedFrame >= 0 && Time.frameCount > initializedFrame;
+            return initializedFrame >= 0 && Time.frameCount > initializedFrame && !notLoaded.Contains(placementId);
         }
 
         public static void Show(string placementId, ShowOptions showOptions)
@@ -55,6 +60,7 @@ namespace UnityEngine.Advertisements
         {
             initializedFrame = -1;
             viewerSkipsNext = false;
+            notLoaded.Clear();
             shown.Clear();
         }
     }
