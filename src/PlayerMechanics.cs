@@ -84,10 +84,9 @@ public class PlayerMechanics : MonoBehaviour
         LevelManager.gameOverEvent += GameOver;
         LevelManager.homeEvent += Home;
         LevelManager.startGameEvent += StartGame;
-        // Replaces the layer numbers set at declaration with bit masks: 0x800 is layer 11 and
-        // 0x2000 is layer 13.
-        enemyMask = 0x800;
-        obstacleMask = 0x2000;
+        // Replaces the layer numbers set at declaration with their bit masks.
+        enemyMask = 1 << enemyMask;
+        obstacleMask = 1 << obstacleMask;
         layerMaskCombined = (enemyMask | obstacleMask);
 
         // Must run before dummyBeam is used on the next line, because this call is what assigns
@@ -114,7 +113,7 @@ public class PlayerMechanics : MonoBehaviour
                 fire = true;
             }
 
-            if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.forward), out rh, 100f, (int)layerMaskCombined))
+            if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.forward), out rh, 100f, layerMaskCombined))
             {
                 hitTR = rh.transform;
                 directionBeam = rh.point - transform.position;
