@@ -93,12 +93,12 @@ public class UIOverseer : MonoBehaviour
     {
         // Event handlers are added in Start and never removed, so this object is expected to live
         // as long as LevelManager and PowerUps.
-        LevelManager.gameOverEvent += new LevelManager.gameOverDelegate(GameOver);
-        LevelManager.nextWaveEvent += new LevelManager.nextWaveDelegate(SetEndWaveScreen);
-        LevelManager.homeEvent += new LevelManager.homeDelegate(Home);
+        LevelManager.gameOverEvent += GameOver;
+        LevelManager.nextWaveEvent += SetEndWaveScreen;
+        LevelManager.homeEvent += Home;
         
-        PowerUps.ShieldEvent += new PowerUps.shieldDelegate(Shield);
-        PowerUps.NukeEvent += new PowerUps.nukeDelegate(Nuke);
+        PowerUps.ShieldEvent += Shield;
+        PowerUps.NukeEvent += Nuke;
 
         highscoreText = highscore.GetComponent<Text>();
         checkPointAvailableText = checkpointAvailable.GetComponent<Text>();
