@@ -48,8 +48,8 @@ public class SaveLoad : MonoBehaviour
     //Save data with the Serializable file
         public void SaveData()
     {
-        BinaryFormatter b = new BinaryFormatter();
-        FileStream f = File.Create(Application.persistentDataPath + "/switchGame.dat");
+        BinaryFormatter bf = new BinaryFormatter();
+        FileStream file = File.Create(Application.persistentDataPath + "/switchGame.dat");
 
         SaveController s = new SaveController();
 
@@ -70,8 +70,8 @@ public class SaveLoad : MonoBehaviour
         s.SetMusic(music);
 
         // If Serialize throws, the stream is never closed and the file is left partly written.
-        b.Serialize(f, s);
-        f.Close();
+        bf.Serialize(file, s);
+        file.Close();
     }
 
     //Load data with the Serializable file
@@ -81,10 +81,10 @@ public class SaveLoad : MonoBehaviour
         // 0 gold.
         if (File.Exists(Application.persistentDataPath + "/switchGame.dat"))
         {
-            BinaryFormatter f = new BinaryFormatter();
+            BinaryFormatter bf = new BinaryFormatter();
             // The binder limits deserialization to SaveController and DateTime, and any other type
             // in the file throws a SerializationException.
-            f.Binder = new SaveControllerBinder();
+            bf.Binder = new SaveControllerBinder();
             FileStream file = File.Open(Application.persistentDataPath + "/switchGame.dat", FileMode.Open);
 
             // A corrupt or foreign file throws here, before any field has been assigned, and then
@@ -92,7 +92,7 @@ public class SaveLoad : MonoBehaviour
             SaveController s;
             try
             {
-                s = (SaveController)f.Deserialize(file);
+                s = (SaveController)bf.Deserialize(file);
             }
             catch (Exception e) when (e is SerializationException || e is InvalidCastException)
             {
