@@ -18,7 +18,7 @@ public class EnemyBehviour : MonoBehaviour {
     private Vector3 playerPos;
 
     private Material[] arrMaterials;
-    private Material myMr;
+    private Material myMaterial;
 
     private int randomHolder;
     private Dictionary<int, Color> dicColor;
@@ -56,7 +56,7 @@ public class EnemyBehviour : MonoBehaviour {
 
         intBeam = lm.IntBeam;
         myMrender = GetComponent<MeshRenderer>();
-        myMr = GetComponent<Renderer>().material;
+        myMaterial = GetComponent<Renderer>().material;
         hoodySR = spriteHoody.GetComponent<SpriteRenderer>();
 
     }
@@ -221,9 +221,9 @@ public class EnemyBehviour : MonoBehaviour {
                 break;
 	    }
 
-        myMr.color = colHolder;
+        myMaterial.color = colHolder;
         // Doubling the colour makes the emission brighter than the base colour.
-        myMr.SetColor("_EmissionColor", colHolder * 2f);
+        myMaterial.SetColor("_EmissionColor", colHolder * 2f);
 
         RenderMe();
     }
