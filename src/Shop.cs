@@ -121,9 +121,9 @@ public class Shop : MonoBehaviour
     /// <summary>
     /// Each message counts its own time down instead of sharing one timer with the others.
     /// </summary>
-    IEnumerator ToDeactivate(GameObject dummyText)
+    IEnumerator ToDeactivate(GameObject dummy)
     {
-        dummyText.SetActive(true);
+        dummy.SetActive(true);
         float timerWarning = originalWarningTimer;
 
         while (timerWarning >0)
@@ -131,7 +131,7 @@ public class Shop : MonoBehaviour
             timerWarning -= Time.deltaTime;
             yield return null;
         }
-        dummyText.SetActive(false);
+        dummy.SetActive(false);
         yield return null;
     }
 }
